@@ -1,0 +1,7 @@
+using System;
+
+namespace DSMReferenceApp
+{
+  // Defines an event handler.
+  public delegate void ElementActivatedEventHandler(Object sender, ElementEventArgs e);
+}
