@@ -324,7 +324,7 @@ namespace DSMReferenceApp
             List<IAttributeDependency> rmat = new List<IAttributeDependency>();
             foreach (IAttributeDependency d in el.AttributeDependencies)
                 rmat.Add(d);
-            foreach (IDependency d in rmat)
+            foreach (IAttributeDependency d in rmat)
                 d.Remove();
             _Attributes.RemoveAt(index);
             _Updated = true;
@@ -440,7 +440,7 @@ namespace DSMReferenceApp
                             AddElement(be);
                         }
                         int eln = 0; // Element
-                        while (!csvr.EOF && (eln < count))
+                        while ((line.Length > 0) && (eln < count))
                         {
                             for (int cln = 0; cln < count; cln++) // Dependency Count
                             {
@@ -475,7 +475,7 @@ namespace DSMReferenceApp
                             AddElement(be);
                         }
                         int eln = 0; // Element
-                        while (!csvr.EOF && (eln < count))
+                        while ((line.Length > 0) && (eln < count))
                         {
                             for (int cln = 0; cln < count; cln++)
                             {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
 using Calnoza.WinForms.WinControls;
-using ReferenceFinder;
 
 namespace DSMReferenceApp
 {
@@ -329,7 +328,7 @@ namespace DSMReferenceApp
                 // left column 38.
                 horzScroll.Maximum = _Project.Attributes.Count - visibleCols + 10-1;
                 if (_LeftCol < 0) _LeftCol = 0;
-                else if (_LeftCol > _Project.Attributes.Count - visibleCols+1) _LeftCol = _Project.Count - visibleCols + 1; ;
+                else if (_LeftCol > _Project.Attributes.Count - visibleCols+1) _LeftCol = _Project.Attributes.Count - visibleCols + 1; ;
                 horzScroll.Value = _LeftCol;
                 panelMatrix.Invalidate();
             }
@@ -440,7 +439,7 @@ namespace DSMReferenceApp
                     legendName.Text = _Project.Attributes[_Sequence[i + _TopRow]].Name;
                     legendName.Top = headerName.Bottom + i * _HeaderHeight;
                     // Italic names mark integration elements.
-                    legendName.Italics = _Project.Elements[_Sequence[i + _TopRow]].Integration;
+                    legendName.Italics = _Project.Attributes[_Sequence[i + _TopRow]].Integration;
                     legendName.Draw(e.Graphics, 8);
 
                     // Seq shows the one-based display position, not the stored Sequence value.
@@ -997,9 +996,9 @@ namespace DSMReferenceApp
             // 2 gets Sequence 4.
             Int32 tmp = _LookupSequence[_Sequence[_MenuRow - 1]];
             _LookupSequence[_Sequence[_MenuRow - 1]] = _LookupSequence[_Sequence[_MenuRow]];
-            _Project[_Sequence[_MenuRow - 1]].Sequence = _LookupSequence[_Sequence[_MenuRow]] + 1;
+            _Project.Attributes[_Sequence[_MenuRow - 1]].Sequence = _LookupSequence[_Sequence[_MenuRow]] + 1;
             _LookupSequence[_Sequence[_MenuRow]] = tmp;
-            _Project[_Sequence[_MenuRow]].Sequence = tmp + 1;
+            _Project.Attributes[_Sequence[_MenuRow]].Sequence = tmp + 1;
 
             tmp = _Sequence[_MenuRow - 1];
             _Sequence[_MenuRow - 1] = _Sequence[_MenuRow];
@@ -1017,14 +1016,14 @@ namespace DSMReferenceApp
         {
             // Move the sequence item
 
-            if (_MenuRow > _Project.Count - 2) return;
+            if (_MenuRow > _Project.Attributes.Count - 2) return;
             // Mirrors the move-up swap with the row below: the lookup entries and Sequence values
             // change first, then _Sequence.
             Int32 tmp = _LookupSequence[_Sequence[_MenuRow]];
             _LookupSequence[_Sequence[_MenuRow]] = _LookupSequence[_Sequence[_MenuRow + 1]];
-            _Project[_Sequence[_MenuRow]].Sequence = _LookupSequence[_Sequence[_MenuRow + 1]] + 1;
+            _Project.Attributes[_Sequence[_MenuRow]].Sequence = _LookupSequence[_Sequence[_MenuRow + 1]] + 1;
             _LookupSequence[_Sequence[_MenuRow + 1]] = tmp;
-            _Project[_Sequence[_MenuRow + 1]].Sequence = tmp + 1;
+            _Project.Attributes[_Sequence[_MenuRow + 1]].Sequence = tmp + 1;
 
             tmp = _Sequence[_MenuRow];
             _Sequence[_MenuRow] = _Sequence[_MenuRow + 1];
@@ -1047,7 +1046,7 @@ namespace DSMReferenceApp
             _InfoTimerShow.Stop();
 
             mnuMoveUp.Enabled = _MenuRow > 0;
-            mnuMoveDown.Enabled = _MenuRow < _Project.Count - 1;
+            mnuMoveDown.Enabled = _MenuRow < _Project.Attributes.Count - 1;
             mnuAddDepend.Enabled = _MenuDep == null;
             mnuClearDepend.Enabled = _MenuDep != null;
             mnuEnableDepend.Enabled = _MenuDep != null;
@@ -1073,7 +1072,7 @@ namespace DSMReferenceApp
             _InfoTimerShow.Stop();
 
             mnuMoveRowUp.Enabled = _MenuRow > 0;
-            mnuMoveRowDown.Enabled = _MenuRow < _Project.Count - 1;
+            mnuMoveRowDown.Enabled = _MenuRow < _Project.Attributes.Count - 1;
             mnuIntegrationRow.Enabled = _RowElement != null;
             mnuIntegrationRow.Checked = _RowElement != null && _RowElement.Integration;
         }
