@@ -18,8 +18,8 @@ namespace DSMReferenceApp
         internal List<IAttributeDependency> AttributeList = new List<IAttributeDependency>();
 
         public string Name { get; set; }
-        public string Input { get; set; } = "";
-        public string Output { get; set; } = "";
+        public string Input { get; set; }
+        public string Output { get; set; }
         public float Weight { get; set; }
         public bool Integration { get; set; }
         public int Index { get; set; }

@@ -14,7 +14,6 @@ namespace Calnoza.WinForms.WinControls
         {
             container.Add(this);
             DoubleBuffered = true;
-            ResizeRedraw = true;
         }
     }
 }
