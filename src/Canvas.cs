@@ -59,8 +59,10 @@ namespace DSMReferenceApp
             GraphPath.AddArc(Bounds.X, Bounds.Y + Bounds.Height - CornerRadius - 1, CornerRadius, CornerRadius, 90, 90); //add bottom left corner
             GraphPath.CloseAllFigures();
             // The fill comes first so that the outline is drawn on top of it.
-            DC.FillPath(new SolidBrush(FillColor), GraphPath);
+            using (SolidBrush fill = new SolidBrush(FillColor))
+                DC.FillPath(fill, GraphPath);
             DC.DrawPath(DrawPen, GraphPath);
+            GraphPath.Dispose();
         }
 
         #endregion

@@ -291,7 +291,7 @@ namespace DSMReferenceApp
         /// <param name="id">index of sequence to restore</param>
         public void RestoreSequence(int id)
         {
-            for (int i = 0; i < Sequences[id].Order.Length; i++)
+            for (int i = 0; i < Sequences[id].Order.Length && i < _Elements.Count; i++)
                 _Elements[i].Sequence = Sequences[id].Order[i];
             // Elements beyond the saved order's length take their list position + 1 as their
             // sequence.
@@ -409,8 +409,9 @@ namespace DSMReferenceApp
         {
             // Clear title
             _Title = "";
-            // Delete elements from elements and sequence lists
+            // Delete elements from elements, attribute and sequence lists
             _Elements.Clear();
+            _Attributes.Clear();
             _Sequences.Clear();
             using (CSVReader csvr = new CSVReader(filename, Encoding.UTF8))
             {
@@ -777,11 +778,11 @@ namespace DSMReferenceApp
                 {
                     csvw.WriteItem(seq.Name);
                     csvw.NewLine();
-                    // ReadFile reads one value per element, so each Order should be as long as the
-                    // element list. SaveSequence adjusts the length to make that so.
-                    foreach (int i in seq.Order)
+                    // ReadFile reads one value per element, so one value is written per element;
+                    // elements beyond the saved order's length take their list position + 1.
+                    for (int i = 0; i < _Elements.Count; i++)
                     {
-                        csvw.WriteItem(i);
+                        csvw.WriteItem(i < seq.Order.Length ? seq.Order[i] : i + 1);
                         csvw.NewLine();
                     }
                 }

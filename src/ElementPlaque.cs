@@ -31,9 +31,12 @@ namespace DSMReferenceApp
 
             int height;
             Index = index;
-            // The text wraps within the width minus padding on both sides; the height adds three
-            // paddings, and minHeight sets its lower limit.
-            SizeF size = canvas.DC.MeasureString(text, canvas.Font, width - (canvas.Padding * 2));
+            // The text wraps within the width minus padding on both sides, measured in the font
+            // Draw uses; the height adds three paddings, and minHeight sets its lower limit.
+            Font font = bold ? new Font(canvas.Font, FontStyle.Bold) : canvas.Font;
+            SizeF size = canvas.DC.MeasureString(text, font, width - (canvas.Padding * 2));
+            if (bold)
+                font.Dispose();
             height = (int)size.Height + (canvas.Padding * 3);
             if (height < minHeight)
                 height = minHeight;

@@ -84,9 +84,7 @@ namespace DSMReferenceApp
         startAtX = FromPlaque.Extent.Right - canvas.Padding;
         startAtY = FromPlaque.Extent.Y + FromPlaque.Extent.Height / 2;
         endAtX = ToPlaque.Extent.X + canvas.Padding;
-        // Both vertical centres use the source plaque's height, so plaques of unequal height get a
-        // line aimed at a point that is not the target's centre.
-        endAtY = ToPlaque.Extent.Y + FromPlaque.Extent.Height / 2;
+        endAtY = ToPlaque.Extent.Y + ToPlaque.Extent.Height / 2;
         // Arrow ends sit outside the plaques by Padding while the centre line ends inside by
         // Padding, keeping the arrow clear of both plaques.
         arrowStartX = FromPlaque.Extent.Right + canvas.Padding;
@@ -98,7 +96,7 @@ namespace DSMReferenceApp
         endAtX = FromPlaque.Extent.Left + canvas.Padding;
         endAtY = FromPlaque.Extent.Y + FromPlaque.Extent.Height / 2;
         startAtX = ToPlaque.Extent.Right - canvas.Padding;
-        startAtY = ToPlaque.Extent.Y + FromPlaque.Extent.Height / 2;
+        startAtY = ToPlaque.Extent.Y + ToPlaque.Extent.Height / 2;
         arrowStartX = ToPlaque.Extent.Right + canvas.Padding;
         arrowEndX = FromPlaque.Extent.Left - canvas.Padding;
       }
@@ -116,12 +114,14 @@ namespace DSMReferenceApp
       arrowStartY = (int)(deltaY * (arrowStartX - startAtX) / deltaX) + startAtY;
       arrowEndY = (int)(deltaY * (arrowEndX - startAtX) / deltaX) + startAtY;
 
-      // The pen is disposed after drawing; an exception in DrawLine would skip the Dispose.
-      Pen p = new Pen(Color.Black);
-      p.Width = 2.0f;
-      p.CustomEndCap = new System.Drawing.Drawing2D.AdjustableArrowCap(5.0f, 8.0f);
-      canvas.DC.DrawLine(p, arrowStartX, arrowStartY, arrowEndX, arrowEndY);
-      p.Dispose();
+      // The pen copies the cap, so both are disposed after drawing.
+      using (Pen p = new Pen(Color.Black))
+      using (System.Drawing.Drawing2D.AdjustableArrowCap cap = new System.Drawing.Drawing2D.AdjustableArrowCap(5.0f, 8.0f))
+      {
+        p.Width = 2.0f;
+        p.CustomEndCap = cap;
+        canvas.DC.DrawLine(p, arrowStartX, arrowStartY, arrowEndX, arrowEndY);
+      }
     }
   }
 }

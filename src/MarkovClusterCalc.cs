@@ -64,7 +64,7 @@ namespace DSMReferenceApp
                 {
                     if (d.Torn)
                         continue;
-                    int r = Array.IndexOf(_CoreIndex, d.Element.Index);
+                    int r = Array.IndexOf(_CoreIndex, d.Element.Index, 0, size);
                     if (r < 0)
                         continue;
 

@@ -54,9 +54,9 @@ namespace DSMReferenceApp
             _Rect = rect;
         }
 
-        public RectCell(int left, int right, int width, int height)
+        public RectCell(int left, int top, int width, int height)
         {
-            _Rect = new Rectangle(left, Top, width, height);
+            _Rect = new Rectangle(left, top, width, height);
         }
 
         /// <summary>
@@ -94,9 +94,9 @@ namespace DSMReferenceApp
             {
                 case StackDir.Child:
                     if (size > 0)
-                        _Rect = new Rectangle(rectCell._Rect.Left + padding, rectCell._Rect.Top + padding, rectCell._Rect.Height - 2*padding, size);
+                        _Rect = new Rectangle(rectCell._Rect.Left + padding, rectCell._Rect.Top + padding, rectCell._Rect.Width - 2*padding, size);
                     else
-                        _Rect = new Rectangle(rectCell._Rect.Left + padding, rectCell._Rect.Top + padding, rectCell._Rect.Height - 2*padding, rectCell._Rect.Height - 2*padding);
+                        _Rect = new Rectangle(rectCell._Rect.Left + padding, rectCell._Rect.Top + padding, rectCell._Rect.Width - 2*padding, rectCell._Rect.Height - 2*padding);
                     break;
                 case StackDir.Left:
                     if (size > 0)
@@ -295,6 +295,7 @@ namespace DSMReferenceApp
                 g.DrawImage(_BackImage, txtRect,
                     0, 0, _BackImage.Width, _BackImage.Height,
                     GraphicsUnit.Pixel, wrapMode);
+                wrapMode.Dispose();
             }
             else if (_BackgroundColor != null)
             {
@@ -347,6 +348,7 @@ namespace DSMReferenceApp
                     // integer size.
                     g.DrawString(_Text, font, _TextBrush, new Rectangle(x,y,(int)size.Width + 1,(int)size.Height + 1), format);
                 }
+                format.Dispose();
             }
 
             if (edges == CELL_DRAW_ALL)

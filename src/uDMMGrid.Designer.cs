@@ -175,6 +175,7 @@ namespace DSMReferenceApp
                 _CellWidth = _HeaderCellMargin + (int)size.Width + 1;
               }
 
+            _LegendBackground?.Dispose();
             _LegendBackground = RectCell.Simple3DCell_BM(_GridColor);
           }
 
@@ -532,7 +533,7 @@ namespace DSMReferenceApp
           {
             irow = -1; icol = -1;
 
-            if (_LegendRowsY.Count < 2 || _MatrixColsX.Count < 1 || y > _LegendRowsY[_LegendRowsY.Count - 1] || x > _MatrixColsX[_MatrixColsX.Count -1])
+            if (_LegendRowsY.Count < 2 || _MatrixColsX.Count < 1 || y > _LegendRowsY[_LegendRowsY.Count - 1] || x >= _MatrixColsX[_MatrixColsX.Count -1])
                 return HitTestResult.Miss;
 
             for (int i = 0; i < _MatrixColsX.Count; i++)
@@ -683,7 +684,7 @@ namespace DSMReferenceApp
                 _MenuCol = icol;
 
                 _RowElement = _Project.Attributes[_MenuRow];
-                _ColElement = _Project.Elements[_MenuCol];
+                _ColElement = null;
               }
           }
 
@@ -709,12 +710,12 @@ namespace DSMReferenceApp
                         contextMenuStrip1.Close();
                   }
 
-                IAttribute attribute = _Project.Attributes[irow];
-                IElement element = _Project.Elements[icol];
-                IAttributeDependency dep = attribute.GetAttribute(element);
-
                 if (irow < _Project.Attributes.Count && icol < _Project.Elements.Count)
                   {
+                    IAttribute attribute = _Project.Attributes[irow];
+                    IElement element = _Project.Elements[icol];
+                    IAttributeDependency dep = attribute.GetAttribute(element);
+
                     if (dep == null)
                         SetHint(e.Location, string.Format("{0} attribute is not assigned to {1}", _Project.Attributes[irow].Name,
                                                                                                   _Project.Elements[icol].Name));

@@ -257,6 +257,7 @@ namespace DSMReferenceApp
 
             // Create a beveled background
 
+            _LegendBackground?.Dispose();
             _LegendBackground = RectCell.Simple3DCell_BM(_GridColor);
 
         }
@@ -579,6 +580,7 @@ namespace DSMReferenceApp
                             format.Alignment = StringAlignment.Center;
                             format.LineAlignment = StringAlignment.Center;
                             e.Graphics.DrawString(rowAttr.ID, _DrawingFont, Brushes.White, r, format);
+                            format.Dispose();
                         }
                     }
                 }
@@ -698,11 +700,9 @@ namespace DSMReferenceApp
             // drawn row or column.
             if (_LegendRowsY.Count < 2 || _MatrixColsX.Count < 1 ||
                     y > _LegendRowsY[_LegendRowsY.Count - 1] ||
-                    x > _MatrixColsX[_MatrixColsX.Count - 1]) return HitTestResult.Miss;
+                    x >= _MatrixColsX[_MatrixColsX.Count - 1]) return HitTestResult.Miss;
             else
             {
-                // An x exactly on the last right edge passes the check above but matches no
-                // column, so icol stays -1.
                 for (Int32 i = 0; i < _MatrixColsX.Count; i++)
                 {
                     if (x < _MatrixColsX[i])
@@ -796,6 +796,12 @@ namespace DSMReferenceApp
             {
                 _MenuRow = irow;
                 _MenuCol = icol;
+                // Swapped back so _RowElement is always the dependent side, as the cell is drawn.
+                if (_Reversed)
+                {
+                    _MenuRow = icol;
+                    _MenuCol = irow;
+                }
                 _RowElement = _Project.Attributes[_Sequence[_MenuRow]];
                 _ColElement = _Project.Attributes[_Sequence[_MenuCol]];
                 _MenuDep = _RowElement.GetDependency(_ColElement);
@@ -828,7 +834,7 @@ namespace DSMReferenceApp
                 _MenuRow = irow;
                 _MenuCol = icol;
                 _RowElement = _Project.Attributes[_Sequence[_MenuRow]];
-                _ColElement = _Project.Attributes[_Sequence[_MenuCol]];
+                _ColElement = _Project.Attributes[_Sequence[_MenuRow]];
                 contextMenuStrip2.Show(panelLegend, e.Location);
             }
         }
@@ -1053,7 +1059,7 @@ namespace DSMReferenceApp
             mnuEnableDepend.Checked = _MenuDep != null && !_MenuDep.Torn;
             mnuIntegration.Enabled = _RowElement != null;
             mnuIntegration.Checked = _RowElement != null && _RowElement.Integration;
-            mnuAddDepend.Enabled = !(_RowElement == _ColElement);
+            mnuAddDepend.Enabled &= !(_RowElement == _ColElement);
         }
 
         private void contextMenuStrip1_Closing(object sender, ToolStripDropDownClosingEventArgs e)

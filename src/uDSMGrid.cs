@@ -267,6 +267,7 @@ namespace DSMReferenceApp
 				_CellWidth = _HeaderCellMargin + (int)sz.Width + 1;
 			}
 
+			_LegendBackground?.Dispose();
 			_LegendBackground = RectCell.Simple3DCell_BM(_GridColor);
 		}
 
@@ -585,6 +586,7 @@ namespace DSMReferenceApp
 													_DrawingFont,
 													Brushes.White,
 													cell, stringFormat);
+							stringFormat.Dispose();
 						}
 					}
 				}
@@ -648,6 +650,7 @@ namespace DSMReferenceApp
 			{
 				darkblue.Dispose();
 				paleblue.Dispose();
+				palered.Dispose();
 				paleblue2.Dispose();
 				lightblue.Dispose();
 				darknavy.Dispose();
@@ -696,15 +699,14 @@ namespace DSMReferenceApp
 			irow = -1;
 			icol = -1;
 
-			if (_LegendRowsY.Count < 2 || _MatrixColsX.Count < 1 || y > _LegendRowsY[_LegendRowsY.Count - 1] || x > _MatrixColsX[_MatrixColsX.Count-1])
+			if (_LegendRowsY.Count < 2 || _MatrixColsX.Count < 1 || y > _LegendRowsY[_LegendRowsY.Count - 1] || x >= _MatrixColsX[_MatrixColsX.Count-1])
 				return HitTestResult.Miss;
 			else
 			{
 				// Calc the column first
 				for (int icolIt = 0; icolIt < _MatrixColsX.Count; icolIt++)
 				{
-					// icol becomes the absolute column (with _LeftCol added). It stays -1 if x
-					// lies right of the last column edge.
+					// icol becomes the absolute column (with _LeftCol added).
 					if (x < _MatrixColsX[icolIt] )
 					{
 						icol = icolIt + _LeftCol;
@@ -835,7 +837,7 @@ namespace DSMReferenceApp
 				// Only _MenuRow is used by the move handlers that this menu shares with the matrix
 				// menu.
 				_RowElement = _Project.Elements[_Sequence[_MenuRow]];
-				_ColElement = _Project.Elements[_Sequence[_MenuCol]];
+				_ColElement = _Project.Elements[_Sequence[_MenuRow]];
 				contextMenuStrip2.Show(panelLegend, e.Location);
 			}
 		}
@@ -1080,7 +1082,7 @@ namespace DSMReferenceApp
 			mnuEnableDepend.Checked = _MenuDep != null && !_MenuDep.Torn;
 			mnuIntegration.Enabled = _RowElement != null;
 			mnuIntegration.Checked = _RowElement != null && _RowElement.Integration;
-			mnuAddDepend.Enabled = !(_RowElement == _ColElement);
+			mnuAddDepend.Enabled &= !(_RowElement == _ColElement);
 
 		}
 

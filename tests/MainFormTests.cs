@@ -159,7 +159,8 @@ namespace DSMReferenceApp.Tests
         [Fact]
         public void SequencesAreSetSavedRestoredAndDeletedThroughTheSequenceMenu()
         {
-            frmMain form = Form(ModelTests.Open("model.sdsm"), new Queue<string>(new[] { "Mine" }));
+            string saved = Path.GetTempFileName();
+            frmMain form = Form(ModelTests.Open("model.sdsm"), new Queue<string>(new[] { "Mine", "1", saved }));
             ToolStripComboBox sequences = Field<ToolStripComboBox>(form, "cboSequences");
             Assert.Equal(new object[] { "Reviewed", "As designed" }, sequences.Items.Cast<object>());
 
@@ -185,6 +186,17 @@ namespace DSMReferenceApp.Tests
             Click(form, "mnuDeleteSequence");
             Assert.Equal(new[] { "Reviewed", "Mine" }, form.Project.Sequences.Select(s => s.Name));
             Assert.Equal(2, sequences.Items.Count);
+
+            // A sequence saved before an element was removed restores, saves and reads back.
+            Click(form, "mnuRemoveElement");
+            sequences.SelectedIndex = 0;
+            Click(form, "mnuRestoreSequence");
+            Assert.Equal(new[] { 2, 1, 3, 4 }, form.Project.Elements.Select(e => e.Sequence));
+            Click(form, "mnuSaveAs");
+            Assert.Equal(0, form.OpenFile(saved));
+            Assert.Equal(new[] { "Reviewed", "Mine" }, form.Project.Sequences.Select(s => s.Name));
+            Assert.Equal(new[] { 2, 1, 3, 4 }, form.Project.Elements.Select(e => e.Sequence));
+            File.Delete(saved);
         }
 
         /// <summary>
@@ -220,6 +232,12 @@ namespace DSMReferenceApp.Tests
             Assert.NotEqual(0, ranked[0].Block);
             Assert.NotEqual(ranked[0].Block, ranked[5].Block);
             Assert.True(project.Updated);
+
+            // An integration element first in the list, linked from the core, is ranked last.
+            project[0].Integration = true;
+            Click(form, item);
+            Assert.Equal(6, project[0].Sequence);
+            Assert.Equal(0, project[0].Block);
         }
 
         [Fact]

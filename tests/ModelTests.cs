@@ -23,6 +23,8 @@ namespace DSMReferenceApp.Tests
         public void SdsmFileOpensAndSavesUnchanged()
         {
             DSMProject project = Open("model.sdsm");
+            // A second read replaces the first one's attributes.
+            Assert.Equal(0, project.ReadFile(Data("model.sdsm")));
             Assert.Equal("Brake system", project.Title);
             Assert.Equal(5, project.Count);
             IElement caliper = project[2];

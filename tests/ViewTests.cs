@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -17,6 +19,24 @@ namespace DSMReferenceApp.Tests
         {
             MethodInfo method = control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
             method.Invoke(control, new object[] { control, args });
+        }
+
+        /// <summary>
+        /// Paints the grid's legend and matrix, which records where their rows and columns lie.
+        /// </summary>
+        private static void Paint(Control grid)
+        {
+            using (Bitmap bitmap = new Bitmap(800, 600))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                Handle(grid, "panelLegend_Paint", new PaintEventArgs(g, new Rectangle(0, 0, 800, 600)));
+                Handle(grid, "panelMatrix_Paint", new PaintEventArgs(g, new Rectangle(0, 0, 800, 600)));
+            }
+        }
+
+        private static void RightClick(Control grid, string handler, int x, int y)
+        {
+            Handle(grid, handler, new MouseEventArgs(MouseButtons.Right, 1, x, y, 0));
         }
 
         [Fact]
@@ -40,10 +60,7 @@ namespace DSMReferenceApp.Tests
             host.Controls.Add(grid);
             host.Show();
             grid.Project = project;
-            using (Bitmap bitmap = new Bitmap(800, 600))
-            using (Graphics g = Graphics.FromImage(bitmap))
-                Handle(grid, "panelLegend_Paint", new PaintEventArgs(g, new Rectangle(0, 0, 800, 600)));
-
+            Paint(grid);
             MainFormTests.SetField(grid, "_MenuRow", 2);
             MainFormTests.Field<ToolStripMenuItem>(grid, "mnuMoveDown").PerformClick();
             Assert.Equal(new[] { 1, 2, 4, 3 }, project.Attributes.Select(a => a.Sequence));
@@ -52,6 +69,46 @@ namespace DSMReferenceApp.Tests
             MainFormTests.Field<ToolStripMenuItem>(grid, "mnuMoveUp").PerformClick();
             Assert.Equal(new[] { 1, 2, 3, 4 }, project.Attributes.Select(a => a.Sequence));
             Assert.Equal(new[] { 1, 2 }, project.Elements.Select(e => e.Sequence));
+
+            // Reversed, the cell in row 2, column 0 shows Attr0's dependency on Attr2; its menu
+            // acts on that dependency.
+            grid.Reversed = true;
+            RightClick(grid, "panelMatrix_MouseClick", MainFormTests.Field<List<int>>(grid, "_MatrixColsX")[0] - 2,
+                MainFormTests.Field<List<int>>(grid, "_LegendRowsY")[3] - 2);
+            Assert.Same(project.Attributes[0].GetDependency(project.Attributes[2]), MainFormTests.Field<IDependency>(grid, "_MenuDep"));
+            Assert.True(MainFormTests.Field<ToolStripMenuItem>(grid, "mnuClearDepend").Enabled);
+            MainFormTests.Field<ContextMenuStrip>(grid, "contextMenuStrip1").Close();
+            host.Close();
+        }
+
+        [Theory]
+        [InlineData(typeof(uDSMGrid))]
+        [InlineData(typeof(uDSMAttrGrid))]
+        [InlineData(typeof(uDMMGrid))]
+        public void RightClicksOnALegendRowAndOnTheLastColumnEdgeOfAOneElementGrid(Type type)
+        {
+            DSMProject project = new DSMProject();
+            project.AddElement(new BaseElement { Name = "Frame", Sequence = 1 });
+            ElementAttribute attr = new ElementAttribute { Name = "Mass", Sequence = 1 };
+            project.AddAttribute(attr);
+            project[0].AddAttribute(attr);
+
+            Form host = new Form { ClientSize = new Size(800, 600) };
+            Control grid = (Control)Activator.CreateInstance(type);
+            grid.Dock = DockStyle.Fill;
+            host.Controls.Add(grid);
+            host.Show();
+            type.GetProperty("Project").SetValue(grid, project);
+            Paint(grid);
+            int rowY = MainFormTests.Field<List<int>>(grid, "_LegendRowsY")[1] - 2;
+
+            // The right-hand part of the legend row picks the row's own item.
+            RightClick(grid, "panelLegend_MouseClick", MainFormTests.Field<int>(grid, "_LegendNameColWidth") + 1, rowY);
+            Assert.Same(type == typeof(uDSMGrid) ? (object)project[0] : attr, MainFormTests.Field<object>(grid, "_RowElement"));
+            // A click on the last column's right edge hits no cell.
+            MainFormTests.SetField(grid, "_MenuRow", -1);
+            RightClick(grid, "panelMatrix_MouseClick", MainFormTests.Field<List<int>>(grid, "_MatrixColsX").Last(), rowY);
+            Assert.Equal(-1, MainFormTests.Field<int>(grid, "_MenuRow"));
             host.Close();
         }
 
