@@ -356,13 +356,13 @@ namespace DSMReferenceApp
             else
             {
                 // Each flag draws one side independently, so any combination of edges is allowed.
-                if ((edges & 0x01) == 0x01)
+                if ((edges & CELL_DRAW_LEFT) == CELL_DRAW_LEFT)
                     g.DrawLine(_Color, _Rect.Left, _Rect.Top, _Rect.Left, _Rect.Bottom);
-                if ((edges & 0x04) == 0x04)
+                if ((edges & CELL_DRAW_RIGHT) == CELL_DRAW_RIGHT)
                     g.DrawLine(_Color, _Rect.Right, _Rect.Top, _Rect.Right, _Rect.Bottom);
-                if ((edges & 0x02) == 0x02)
+                if ((edges & CELL_DRAW_TOP) == CELL_DRAW_TOP)
                     g.DrawLine(_Color, _Rect.Left, _Rect.Top, _Rect.Right, _Rect.Top);
-                if ((edges & 0x08) == 0x08)
+                if ((edges & CELL_DRAW_BOTTOM) == CELL_DRAW_BOTTOM)
                     g.DrawLine(_Color, _Rect.Left, _Rect.Bottom, _Rect.Right, _Rect.Bottom);
             }
         }

@@ -299,9 +299,9 @@ namespace DSMReferenceApp
             nameHeaderCell.BackgroundImage = _LegendBackground;
             nameHeaderCell.Text = "Name";
 
-            firstCell.Draw(e.Graphics, 15);
-            idHeaderCell.Draw(e.Graphics, 15);
-            nameHeaderCell.Draw(e.Graphics, 15);
+            firstCell.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
+            idHeaderCell.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
+            nameHeaderCell.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
 
             RectCell nameCell = new RectCell(nameHeaderCell, RectCell.StackDir.Bottom);
             nameCell.Alignment = RectCell.TextAlignment.Centre;
@@ -348,12 +348,12 @@ namespace DSMReferenceApp
 
                     nameCell.Text = _Project.Attributes[i + _TopRow].Name;
                     nameCell.Top = nameHeaderCell.Bottom + i * _HeaderHeight;
-                    nameCell.Draw(e.Graphics, 8);
+                    nameCell.Draw(e.Graphics, RectCell.CELL_DRAW_BOTTOM);
 
                     idCell.Text = _Project.Attributes[i + _TopRow].ID;
                     idCell.Top = nameHeaderCell.Bottom + i * _HeaderHeight;
                     idCell.Background = backg1;
-                    idCell.Draw(e.Graphics, 9);
+                    idCell.Draw(e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM);
 
                     _LegendRowsY.Add((int)nameCell.Bottom);
                   }
@@ -411,7 +411,7 @@ namespace DSMReferenceApp
                 cell.Text = (i + 1 + _LeftCol).ToString();
                 cell.Left = panel2.ClientRectangle.Left + i * _CellWidth;
 
-                cell.Draw(e.Graphics, 15);
+                cell.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
 
                 e.Graphics.DrawLine(_GridPen, cell.Right, cell.Bottom, cell.Right, rows_height);
 

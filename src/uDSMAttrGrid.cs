@@ -380,11 +380,11 @@ namespace DSMReferenceApp
 
             // Draw header on legend and DSM
 
-            background.Draw(e.Graphics, 15);
+            background.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
             // The background is drawn first so the header cells paint over it.
-            headerID.Draw(e.Graphics, 15);
-            headerName.Draw(e.Graphics, 15);
-            headerSeq.Draw(e.Graphics, 15);
+            headerID.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
+            headerName.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
+            headerSeq.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
 
             // Vertical separator to the left of the Seq column, from the header down to the bottom
             // of the legend.
@@ -441,7 +441,7 @@ namespace DSMReferenceApp
                     legendName.Top = headerName.Bottom + i * _HeaderHeight;
                     // Italic names mark integration elements.
                     legendName.Italics = _Project.Attributes[_Sequence[i + _TopRow]].Integration;
-                    legendName.Draw(e.Graphics, 8);
+                    legendName.Draw(e.Graphics, RectCell.CELL_DRAW_BOTTOM);
 
                     // Seq shows the one-based display position, not the stored Sequence value.
                     legendSeq.Text = (i + 1 + _TopRow).ToString();
@@ -449,8 +449,8 @@ namespace DSMReferenceApp
                     legendID.Text = _Project.Attributes[_Sequence[i + _TopRow]].ID;
                     legendID.Top = headerName.Bottom + i * _HeaderHeight;
                     legendID.Background = b;
-                    legendSeq.Draw(e.Graphics, 9);
-                    legendID.Draw(e.Graphics, 9);
+                    legendSeq.Draw(e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM);
+                    legendID.Draw(e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM);
 
                     _LegendRowsY.Add(legendName.Bottom);
                 }
@@ -534,7 +534,7 @@ namespace DSMReferenceApp
             {
                 header.Text = (i + 1 + _LeftCol).ToString();
                 header.Left = panel2.ClientRectangle.Left + i * _CellWidth;
-                header.Draw(e.Graphics, 15);
+                header.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
                 e.Graphics.DrawLine(_GridPen, header.Right, header.Bottom, header.Right, matrixHeight);
                 _MatrixColsX.Add(header.Right);
             }

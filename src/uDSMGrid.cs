@@ -376,10 +376,10 @@ namespace DSMReferenceApp
 			seq.Width = _CellWidth;
 			seq.Text = "Seq";
 			seq.TextJustify = RectCell.TextJustification.Centre;
-			corner.Draw( e.Graphics, 15 );
-			id.Draw( e.Graphics, 15 );
-			cid.Draw( e.Graphics, 15 );
-			seq.Draw( e.Graphics, 15 );
+			corner.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
+			id.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
+			cid.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
+			seq.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
 
 			// Continues the Seq column's left border down through the body.
 			e.Graphics.DrawLine( _GridPen, seq.Left, seq.Bottom, seq.Left, corner.Bottom );
@@ -423,7 +423,7 @@ namespace DSMReferenceApp
 					bodyCid.Text = _Project.Elements[_Sequence[irow + _TopRow]].Name;
 					bodyCid.Top = cid.Bottom + irow * _HeaderHeight;
 					bodyCid.Italics = _Project.Elements[_Sequence[irow + _TopRow]].Integration;
-					bodyCid.Draw(e.Graphics, 8);
+					bodyCid.Draw(e.Graphics, RectCell.CELL_DRAW_BOTTOM);
 					// Seq shows the 1-based display position, while ID shows the element's own
 					// Index + 1 and moves with the element when rows are reordered.
 					bodySeq.Text = (irow + 1 + _TopRow).ToString();
@@ -431,8 +431,8 @@ namespace DSMReferenceApp
 					bodyId.Text = ( _Project.Elements[_Sequence[irow + _TopRow]].Index + 1).ToString();
 					bodyId.Top = cid.Bottom + irow * _HeaderHeight;
 					bodyId.Background = brush;
-					bodySeq.Draw( e.Graphics, 9 );
-					bodyId.Draw( e.Graphics, 9 );
+					bodySeq.Draw( e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM );
+					bodyId.Draw( e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM );
 					_LegendRowsY.Add( bodyCid.Bottom );
 				}
 			}
@@ -513,7 +513,7 @@ namespace DSMReferenceApp
 			{
 				template.Text = (icol+1 + _LeftCol).ToString();
 				template.Left = panel2.ClientRectangle.Left + (icol * _CellWidth);
-				template.Draw(e.Graphics, 15);
+				template.Draw(e.Graphics, RectCell.CELL_DRAW_ALL);
 				e.Graphics.DrawLine( _GridPen, template.Right, template.Bottom, template.Right, cliprectHeight);
 				_MatrixColsX.Add( template.Right );
 			}
