@@ -393,7 +393,7 @@ namespace DSMReferenceApp
         {
             HSLColor hsl = new HSLColor(color);
             hsl.Luminosity = scale * hsl.Luminosity;
-            return (Color)hsl;
+            return hsl;
         }
 
         /// <summary>
@@ -403,7 +403,7 @@ namespace DSMReferenceApp
         {
             HSLColor hsl = new HSLColor(color);
             hsl.Luminosity = scale * 240.0f;
-            return (Color)hsl;
+            return hsl;
         }
 
         /// <summary>

@@ -355,7 +355,7 @@ namespace DSMReferenceApp
                     idCell.Background = backg1;
                     idCell.Draw(e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM);
 
-                    _LegendRowsY.Add((int)nameCell.Bottom);
+                    _LegendRowsY.Add(nameCell.Bottom);
                   }
               }
             finally
@@ -415,16 +415,12 @@ namespace DSMReferenceApp
 
                 e.Graphics.DrawLine(_GridPen, cell.Right, cell.Bottom, cell.Right, rows_height);
 
-                _MatrixColsX.Add((int)cell.Right);
+                _MatrixColsX.Add(cell.Right);
               }
 
             // Some brushes
-            Brush backg1 = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.9f));
-            Brush backg2a = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.95f));
             Brush backg2b = Brushes.White;
-            Brush backg2c = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f));
             Brush backg2d = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
-            Brush backg2e = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
 
             try
               {
@@ -439,9 +435,6 @@ namespace DSMReferenceApp
                         Rectangle rect = new Rectangle(panelMatrix.Left + j * _CellWidth + 1,
                                                        panelMatrix.Top + (i + 1) * _HeaderHeight + 1,
                                                        _CellWidth - 1, _HeaderHeight - 1);
-
-                        IElement element = _Project.Elements[j + _LeftCol];
-                        IAttribute attribute = _Project.Attributes[i + _TopRow];
 
                         // Only if not default colour do it, otherwise slow
                         Brush bitBrush;
@@ -470,9 +463,6 @@ namespace DSMReferenceApp
                             Rectangle rect2 = new Rectangle(panelMatrix.Left + sourceIndex * _CellWidth + _CellWidth / 2 - _HeaderHeight / 4,
                                                             panelMatrix.Top + (targetIndex + 1) * _HeaderHeight + _HeaderHeight / 2 - _HeaderHeight / 4,
                                                             _HeaderHeight / 2, _HeaderHeight / 2);
-                            Rectangle rect1 = new Rectangle(panelMatrix.Left + sourceIndex * _CellWidth + 1,
-                                                            panelMatrix.Top + (targetIndex + 1) * _HeaderHeight + 1,
-                                                            _CellWidth - 1, _HeaderHeight - 1);
 
                             e.Graphics.DrawEllipse(Pens.Black, rect2);
                             e.Graphics.FillEllipse(Brushes.Black, rect2);
@@ -483,10 +473,6 @@ namespace DSMReferenceApp
             finally
               {
                 backg2d.Dispose();
-                backg2c.Dispose();
-                backg2e.Dispose();
-                backg2a.Dispose();
-                backg1.Dispose();
               }
           }
 

@@ -544,9 +544,7 @@ namespace DSMReferenceApp
             Brush dblue = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.90f));
             Brush aliceBlue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.95f));
             Brush white = Brushes.White;
-            Brush blue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f));
             Brush whiteSel = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.80f));
-            Brush blueSel = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.80f));
 
             try
             {
@@ -640,8 +638,6 @@ namespace DSMReferenceApp
             finally
             {
                 whiteSel.Dispose();
-                blue.Dispose();
-                blueSel.Dispose();
                 aliceBlue.Dispose();
                 dblue.Dispose();
             }

@@ -525,7 +525,6 @@ namespace DSMReferenceApp
 			Brush paleblue = new SolidBrush(Color.CornflowerBlue);
 			Brush palered = new SolidBrush(Color.LightSkyBlue);
 			Brush darkblue = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
-			Brush paleblue2 = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
 			try
 			{
 				for (int irow = 0; irow < rowsToDraw; irow++)
@@ -651,7 +650,6 @@ namespace DSMReferenceApp
 				darkblue.Dispose();
 				paleblue.Dispose();
 				palered.Dispose();
-				paleblue2.Dispose();
 				lightblue.Dispose();
 				darknavy.Dispose();
 			}
