@@ -307,10 +307,10 @@ namespace DSMReferenceApp
             nameCell.Alignment = RectCell.TextAlignment.Centre;
 
             // A few commonly used shared brushes
-            Brush backg2a = Brushes.White;
-            Brush backg2c = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f));
-            Brush backg2d = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
-            Brush backg2e = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
+            Brush white = Brushes.White;
+            Brush blue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f));
+            Brush whiteSel = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
+            Brush blueSel = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
 
             try
               {
@@ -327,24 +327,24 @@ namespace DSMReferenceApp
 
                 for (int i = 0; i < Math.Min(whole_rows, _Project.Attributes.Count - _TopRow); i++)
                   {
-                    Brush backg1;
+                    Brush brush;
 
                     if ((i + _TopRow) % 2 == 1)
                       {
-                        backg1 = backg2a;
+                        brush = white;
 
                         if (i + _TopRow == _SelectedRow)
-                            backg1 = backg2d;
+                            brush = whiteSel;
                       }
                     else
                       {
-                        backg1 = backg2c;
+                        brush = blue;
 
                         if (i + _TopRow == _SelectedRow)
-                            backg1 = backg2e;
+                            brush = blueSel;
                       }
 
-                    nameCell.Background = backg1;
+                    nameCell.Background = brush;
 
                     nameCell.Text = _Project.Attributes[i + _TopRow].Name;
                     nameCell.Top = nameHeaderCell.Bottom + i * _HeaderHeight;
@@ -352,7 +352,7 @@ namespace DSMReferenceApp
 
                     idCell.Text = _Project.Attributes[i + _TopRow].ID;
                     idCell.Top = nameHeaderCell.Bottom + i * _HeaderHeight;
-                    idCell.Background = backg1;
+                    idCell.Background = brush;
                     idCell.Draw(e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM);
 
                     _LegendRowsY.Add(nameCell.Bottom);
@@ -360,9 +360,9 @@ namespace DSMReferenceApp
               }
             finally
               {
-                backg2d.Dispose();
-                backg2c.Dispose();
-                backg2e.Dispose();
+                whiteSel.Dispose();
+                blue.Dispose();
+                blueSel.Dispose();
               }
           }
 
@@ -419,8 +419,8 @@ namespace DSMReferenceApp
               }
 
             // Some brushes
-            Brush backg2b = Brushes.White;
-            Brush backg2d = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
+            Brush white = Brushes.White;
+            Brush whiteSel = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
 
             try
               {
@@ -440,11 +440,11 @@ namespace DSMReferenceApp
                         Brush bitBrush;
 
                         if (i + _TopRow == _SelectedRow || j + _LeftCol == _SelectedCol)
-                            bitBrush = backg2d;
+                            bitBrush = whiteSel;
                         else
-                            bitBrush = backg2b;
+                            bitBrush = white;
 
-                        if (bitBrush != backg2b)
+                        if (bitBrush != white)
                             e.Graphics.FillRectangle(bitBrush, rect);
                       }
                   }
@@ -472,7 +472,7 @@ namespace DSMReferenceApp
               }
             finally
               {
-                backg2d.Dispose();
+                whiteSel.Dispose();
               }
           }
 

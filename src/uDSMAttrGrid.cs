@@ -541,7 +541,7 @@ namespace DSMReferenceApp
 
             // Paint matrix
 
-            Brush dblue = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.90f));
+            Brush black = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.90f));
             Brush aliceBlue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.95f));
             Brush white = Brushes.White;
             Brush whiteSel = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.80f));
@@ -558,14 +558,14 @@ namespace DSMReferenceApp
                     {
                         Rectangle r = new Rectangle(panelMatrix.Left + j * _CellWidth + 1, panelMatrix.Top + (i + 1) * _HeaderHeight + 1, _CellWidth - 1, _HeaderHeight - 1);
 
-                        IAttribute rowAttr = _Project.Attributes[_Sequence[j + _LeftCol]];
-                        IAttribute colAttr = _Project.Attributes[_Sequence[i + _TopRow]];
+                        IAttribute colAttr = _Project.Attributes[_Sequence[j + _LeftCol]];
+                        IAttribute rowAttr = _Project.Attributes[_Sequence[i + _TopRow]];
 
                         Brush b;
                         // The diagonal is dark and labelled with the ID. Integration elements come
                         // next in priority, then the selected row or column, and white otherwise.
-                        if (i + _TopRow == j + _LeftCol) b = dblue;
-                        else if (colAttr.Integration || rowAttr.Integration) b = aliceBlue;
+                        if (i + _TopRow == j + _LeftCol) b = black;
+                        else if (rowAttr.Integration || colAttr.Integration) b = aliceBlue;
                         else if (i + _TopRow == _SelectedRow || j + _LeftCol == _SelectedCol) b = whiteSel;
                         else b = white;
                         // White cells are skipped because the whole matrix was already filled
@@ -577,7 +577,7 @@ namespace DSMReferenceApp
                             StringFormat format = new StringFormat();
                             format.Alignment = StringAlignment.Center;
                             format.LineAlignment = StringAlignment.Center;
-                            e.Graphics.DrawString(rowAttr.ID, _DrawingFont, Brushes.White, r, format);
+                            e.Graphics.DrawString(colAttr.ID, _DrawingFont, Brushes.White, r, format);
                             format.Dispose();
                         }
                     }
@@ -639,7 +639,7 @@ namespace DSMReferenceApp
             {
                 whiteSel.Dispose();
                 aliceBlue.Dispose();
-                dblue.Dispose();
+                black.Dispose();
             }
 
         }

@@ -367,33 +367,33 @@ namespace DSMReferenceApp
 			id.Width = _CellWidth;
 			id.BackgroundImage = _LegendBackground;
 			id.Text = "ID";
-			RectCell cid = new RectCell( id, RectCell.StackDir.Right );
-			cid.Height = _HeaderHeight;
-			cid.Width = _LegendNameColWidth;
-			cid.BackgroundImage = _LegendBackground;
-			cid.Text = "Name";
-			RectCell seq = new RectCell( cid, RectCell.StackDir.Right );
+			RectCell name = new RectCell( id, RectCell.StackDir.Right );
+			name.Height = _HeaderHeight;
+			name.Width = _LegendNameColWidth;
+			name.BackgroundImage = _LegendBackground;
+			name.Text = "Name";
+			RectCell seq = new RectCell( name, RectCell.StackDir.Right );
 			seq.Width = _CellWidth;
 			seq.Text = "Seq";
 			seq.TextJustify = RectCell.TextJustification.Centre;
 			corner.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
 			id.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
-			cid.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
+			name.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
 			seq.Draw( e.Graphics, RectCell.CELL_DRAW_ALL );
 
 			// Continues the Seq column's left border down through the body.
 			e.Graphics.DrawLine( _GridPen, seq.Left, seq.Bottom, seq.Left, corner.Bottom );
 
 			// Create body cells
-			RectCell bodyCid = new RectCell( cid, RectCell.StackDir.Bottom );
-			bodyCid.Alignment = RectCell.TextAlignment.Centre;
+			RectCell bodyName = new RectCell( name, RectCell.StackDir.Bottom );
+			bodyName.Alignment = RectCell.TextAlignment.Centre;
 			Brush white = Brushes.White;
-			Brush lightblue = new SolidBrush( RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f ) );
-			Brush darkblue = new SolidBrush( RectCell.ScaleLuminosity(Color.White, 0.8f));
-			Brush paleblue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
+			Brush blue = new SolidBrush( RectCell.ScaleLuminosity(Color.AliceBlue, 1.02f ) );
+			Brush whiteSel = new SolidBrush( RectCell.ScaleLuminosity(Color.White, 0.8f));
+			Brush blueSel = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.8f));
 			try
 			{
-				bodyCid.BackgroundImage = null;
+				bodyName.BackgroundImage = null;
 				RectCell bodySeq = new RectCell( seq, RectCell.StackDir.Bottom );
 				bodySeq.Background = Brushes.White;
 				RectCell bodyId = new RectCell( id, RectCell.StackDir.Bottom );
@@ -411,36 +411,36 @@ namespace DSMReferenceApp
 					{
 						brush = white;
 						if (irow + _TopRow == _SelectedRow)
-							brush = darkblue;
+							brush = whiteSel;
 					}
 					else
 					{
-						brush = lightblue;
+						brush = blue;
 						if (irow + _TopRow == _SelectedRow)
-							brush = paleblue;
+							brush = blueSel;
 					}
-					bodyCid.Background = brush;
-					bodyCid.Text = _Project.Elements[_Sequence[irow + _TopRow]].Name;
-					bodyCid.Top = cid.Bottom + irow * _HeaderHeight;
-					bodyCid.Italics = _Project.Elements[_Sequence[irow + _TopRow]].Integration;
-					bodyCid.Draw(e.Graphics, RectCell.CELL_DRAW_BOTTOM);
+					bodyName.Background = brush;
+					bodyName.Text = _Project.Elements[_Sequence[irow + _TopRow]].Name;
+					bodyName.Top = name.Bottom + irow * _HeaderHeight;
+					bodyName.Italics = _Project.Elements[_Sequence[irow + _TopRow]].Integration;
+					bodyName.Draw(e.Graphics, RectCell.CELL_DRAW_BOTTOM);
 					// Seq shows the 1-based display position, while ID shows the element's own
 					// Index + 1 and moves with the element when rows are reordered.
 					bodySeq.Text = (irow + 1 + _TopRow).ToString();
-					bodySeq.Top = cid.Bottom + irow * _HeaderHeight;
+					bodySeq.Top = name.Bottom + irow * _HeaderHeight;
 					bodyId.Text = ( _Project.Elements[_Sequence[irow + _TopRow]].Index + 1).ToString();
-					bodyId.Top = cid.Bottom + irow * _HeaderHeight;
+					bodyId.Top = name.Bottom + irow * _HeaderHeight;
 					bodyId.Background = brush;
 					bodySeq.Draw( e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM );
 					bodyId.Draw( e.Graphics, RectCell.CELL_DRAW_LEFT | RectCell.CELL_DRAW_BOTTOM );
-					_LegendRowsY.Add( bodyCid.Bottom );
+					_LegendRowsY.Add( bodyName.Bottom );
 				}
 			}
 			finally
 			{
-				darkblue.Dispose();
-				lightblue.Dispose();
-				paleblue.Dispose();
+				whiteSel.Dispose();
+				blue.Dispose();
+				blueSel.Dispose();
 			}
 		}
 
@@ -519,12 +519,12 @@ namespace DSMReferenceApp
 			}
 
 			// Outside the header row, draw the cells
-			Brush darknavy = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.9f));
-			Brush lightblue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.95f));
+			Brush black = new SolidBrush(RectCell.ScaleLuminosity(Color.Black, 0.9f));
+			Brush aliceBlue = new SolidBrush(RectCell.ScaleLuminosity(Color.AliceBlue, 0.95f));
 			Brush white = Brushes.White;
-			Brush paleblue = new SolidBrush(Color.CornflowerBlue);
-			Brush palered = new SolidBrush(Color.LightSkyBlue);
-			Brush darkblue = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
+			Brush cornflowerBlue = new SolidBrush(Color.CornflowerBlue);
+			Brush skyBlue = new SolidBrush(Color.LightSkyBlue);
+			Brush whiteSel = new SolidBrush(RectCell.ScaleLuminosity(Color.White, 0.8f));
 			try
 			{
 				for (int irow = 0; irow < rowsToDraw; irow++)
@@ -548,23 +548,23 @@ namespace DSMReferenceApp
 						// selected row or column, then parallel shading.
 						if (irow + _TopRow == icol + _LeftCol)
 						{
-							brush = darknavy;
+							brush = black;
 						}
 						else if (rowEle.Integration || colEle.Integration)
 						{
-							brush = lightblue;
+							brush = aliceBlue;
 						}
 						else if (irow + _TopRow == _SelectedRow || icol + _LeftCol == _SelectedCol)
 						{
-							brush = darkblue;
+							brush = whiteSel;
 						}
 						else if (_Project.Elements[_Sequence[irow + _TopRow]].ParallelShading == 1)
 						{
-							brush = paleblue;
+							brush = cornflowerBlue;
 						}
 						else if (_Project.Elements[_Sequence[irow + _TopRow]].ParallelShading == 2)
 						{
-							brush = palered;
+							brush = skyBlue;
 						}
 						else
 						{
@@ -647,11 +647,11 @@ namespace DSMReferenceApp
 			}
 			finally
 			{
-				darkblue.Dispose();
-				paleblue.Dispose();
-				palered.Dispose();
-				lightblue.Dispose();
-				darknavy.Dispose();
+				whiteSel.Dispose();
+				cornflowerBlue.Dispose();
+				skyBlue.Dispose();
+				aliceBlue.Dispose();
+				black.Dispose();
 			}
 		}
 
