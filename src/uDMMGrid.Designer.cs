@@ -223,9 +223,9 @@ namespace DSMReferenceApp
             this.Name = "uDMMGrid";
             this.Padding = new System.Windows.Forms.Padding(3);
             this.Size = new System.Drawing.Size(627, 507);
-            this.Load += new System.EventHandler(this.uDSMGrid_Load);
-            this.MouseLeave += new System.EventHandler(this.uDSMGrid_MouseLeave);
-            this.Resize += new System.EventHandler(this.uDSMGrid_Resize);
+            this.Load += new System.EventHandler(this.uDMMGrid_Load);
+            this.MouseLeave += new System.EventHandler(this.uDMMGrid_MouseLeave);
+            this.Resize += new System.EventHandler(this.uDMMGrid_Resize);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);

@@ -569,14 +569,14 @@ namespace DSMReferenceApp
           }
 
 
-        private void uDSMGrid_Load(object sender, EventArgs e)
+        private void uDMMGrid_Load(object sender, EventArgs e)
           {
             SetScale();
             SetupDisplay();
           }
 
 
-        private void uDSMGrid_Resize(object sender, EventArgs e)
+        private void uDMMGrid_Resize(object sender, EventArgs e)
           {
             SetupDisplay();
             Invalidate();
@@ -853,7 +853,7 @@ namespace DSMReferenceApp
           }
         #endregion
 
-        private void uDSMGrid_MouseLeave(object sender, EventArgs e)
+        private void uDMMGrid_MouseLeave(object sender, EventArgs e)
           {
             HideInfo();
           }

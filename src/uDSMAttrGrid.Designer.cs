@@ -295,9 +295,9 @@ namespace DSMReferenceApp
             Name = "uDSMAttrGrid";
             Padding = new System.Windows.Forms.Padding(3);
             Size = new System.Drawing.Size(627, 507);
-            Load += uDSMGrid_Load;
-            MouseLeave += uDSMGrid_MouseLeave;
-            Resize += uDSMGrid_Resize;
+            Load += uDSMAttrGrid_Load;
+            MouseLeave += uDSMAttrGrid_MouseLeave;
+            Resize += uDSMAttrGrid_Resize;
             splitContainer1.Panel1.ResumeLayout(false);
             splitContainer1.Panel2.ResumeLayout(false);
             splitContainer1.ResumeLayout(false);

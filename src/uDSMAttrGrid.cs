@@ -744,14 +744,14 @@ namespace DSMReferenceApp
             panel4.Invalidate();
         }
 
-        private void uDSMGrid_Load(object sender, EventArgs e)
+        private void uDSMAttrGrid_Load(object sender, EventArgs e)
         {
             // SetScale has to run before SetupDisplay, because SetupDisplay returns early while
             // the header height or cell width is still zero.
             SetScale();
             SetupDisplay();
         }
-        private void uDSMGrid_Resize(object sender, EventArgs e)
+        private void uDSMAttrGrid_Resize(object sender, EventArgs e)
         {
             SetupDisplay();
             Invalidate();
@@ -981,7 +981,7 @@ namespace DSMReferenceApp
             HideInfo();
         }
 
-        private void uDSMGrid_MouseLeave(object sender, EventArgs e)
+        private void uDSMAttrGrid_MouseLeave(object sender, EventArgs e)
         {
             HideInfo();
         }
