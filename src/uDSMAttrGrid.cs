@@ -329,7 +329,7 @@ namespace DSMReferenceApp
                 // left column 38.
                 horzScroll.Maximum = _Project.Attributes.Count - visibleCols + 10-1;
                 if (_LeftCol < 0) _LeftCol = 0;
-                else if (_LeftCol > _Project.Attributes.Count - visibleCols+1) _LeftCol = _Project.Attributes.Count - visibleCols + 1; ;
+                else if (_LeftCol > _Project.Attributes.Count - visibleCols+1) _LeftCol = _Project.Attributes.Count - visibleCols + 1;
                 horzScroll.Value = _LeftCol;
                 panelMatrix.Invalidate();
             }

@@ -275,7 +275,7 @@ namespace DSMReferenceApp
 		{
 			// Does nothing until SetScale has set the metrics (on Load) and a project is present.
 			// This avoids dividing by zero below.
-			if (!(_HeaderHeight != 0 && _CellWidth != 0)|| _Project == null)
+			if (_HeaderHeight == 0 || _CellWidth == 0 || _Project == null)
 				return;
 
 			// Whole rows that fit in the matrix panel. The header row takes one of them.
