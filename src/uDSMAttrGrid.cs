@@ -174,7 +174,7 @@ namespace DSMReferenceApp
             _Reversed = value;
             if (_Reversed) labelInputs.Text = "Inputs provided by rows";
             else labelInputs.Text = "Inputs provided by columns";
-            Invalidate();
+            panelMatrix.Invalidate();
         }
 
         public void UpdateSequence()

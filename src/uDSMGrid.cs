@@ -179,7 +179,7 @@ namespace DSMReferenceApp
 				labelInputs.Text = "Inputs provided by rows";
 			else
 				labelInputs.Text = "Inputs provided by columns";
-			Invalidate();
+			panelMatrix.Invalidate();
 		}
 
 		/// <summary>
